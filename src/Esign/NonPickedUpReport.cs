@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using AdvancedEsign;
 using AdvancedEsign.BLL;
-using AdvancedEsign.Validation;
+using static AdvancedEsign.Validation;
 using System.Drawing.Printing;
 using System.Data;
 

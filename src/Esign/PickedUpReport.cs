@@ -766,7 +766,7 @@ namespace Esign
                 // The image path is built as the barcoded Rx folder plus "EsignImage" plus the
                 // Sign value plus ".jpg". For example, a Sign of ABC123 resolves to that folder's
                 // EsignImage\ABC123.jpg.
-                fileExist = System.IO.Path.Combine(GlobalVariables.BarcodededRxPath + "\\EsignImage", dgvPickedup.Rows[i].Cells["Sign"].Value.ToString() + ".jpg");
+                fileExist = GlobalVariables.BarcodededRxPath + "\\EsignImage\\" + dgvPickedup.Rows[i].Cells["Sign"].Value.ToString() + ".jpg";
                 if (System.IO.File.Exists(fileExist))
                 {
                     try

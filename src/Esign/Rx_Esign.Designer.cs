@@ -43,7 +43,12 @@ namespace Esign
             this.printDocument1 = new System.Drawing.Printing.PrintDocument();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.printDialog1 = new System.Windows.Forms.PrintDialog();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.hippaRemarksToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nonPickedUpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pickedUoReportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.groupBox1.SuspendLayout();
+            this.menuStrip1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.DgvsearchGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSearch)).BeginInit();
             this.SuspendLayout();
@@ -374,6 +379,38 @@ namespace Esign
             // 
             this.printDialog1.UseEXDialog = true;
             // 
+            // menuStrip1
+            // 
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.hippaRemarksToolStripMenuItem,
+            this.nonPickedUpToolStripMenuItem,
+            this.pickedUoReportToolStripMenuItem});
+            this.menuStrip1.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip1.Name = "menuStrip1";
+            this.menuStrip1.Size = new System.Drawing.Size(1020, 24);
+            this.menuStrip1.TabIndex = 2;
+            // 
+            // hippaRemarksToolStripMenuItem
+            // 
+            this.hippaRemarksToolStripMenuItem.Name = "hippaRemarksToolStripMenuItem";
+            this.hippaRemarksToolStripMenuItem.Size = new System.Drawing.Size(95, 20);
+            this.hippaRemarksToolStripMenuItem.Text = "HIPAA Remarks";
+            this.hippaRemarksToolStripMenuItem.Click += new System.EventHandler(this.hippaRemarksToolStripMenuItem_Click);
+            // 
+            // nonPickedUpToolStripMenuItem
+            // 
+            this.nonPickedUpToolStripMenuItem.Name = "nonPickedUpToolStripMenuItem";
+            this.nonPickedUpToolStripMenuItem.Size = new System.Drawing.Size(93, 20);
+            this.nonPickedUpToolStripMenuItem.Text = "Non Picked Up";
+            this.nonPickedUpToolStripMenuItem.Click += new System.EventHandler(this.nonPickedUpToolStripMenuItem_Click);
+            // 
+            // pickedUoReportToolStripMenuItem
+            // 
+            this.pickedUoReportToolStripMenuItem.Name = "pickedUoReportToolStripMenuItem";
+            this.pickedUoReportToolStripMenuItem.Size = new System.Drawing.Size(69, 20);
+            this.pickedUoReportToolStripMenuItem.Text = "Picked Up";
+            this.pickedUoReportToolStripMenuItem.Click += new System.EventHandler(this.pickedUoReportToolStripMenuItem_Click);
+            // 
             // Rx_Esign
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -383,6 +420,8 @@ namespace Esign
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.lblStatusToDisplay);
             this.Controls.Add(this.dgvSearch);
+            this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Name = "Rx_Esign";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -394,6 +433,8 @@ namespace Esign
             this.groupBox1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.DgvsearchGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSearch)).EndInit();
+            this.menuStrip1.ResumeLayout(false);
+            this.menuStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -426,5 +467,9 @@ namespace Esign
         public AdvancedEsign.Controls.SearchCombo txtSearch2;
         private System.Windows.Forms.DataGridView DgvsearchGrid;
         private System.Windows.Forms.PrintDialog printDialog1;
+        private System.Windows.Forms.MenuStrip menuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem hippaRemarksToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nonPickedUpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem pickedUoReportToolStripMenuItem;
     }
 }

@@ -1,0 +1,16 @@
+-- Tables and columns the E-Sign program reads and writes (SQL Server, T-SQL).
+create table Rx_Master (RecordID int identity(1,1) primary key, Code varchar(10), Description varchar(50), [Type] varchar(20));
+create table rx_user (RecordID int identity(1,1) primary key, Username varchar(50), Pass varchar(100), FirstName varchar(50), LastName varchar(50), Rph_Initials varchar(10), EmailID varchar(100), usertype int, status int);
+create table rx_userrights (RecordID int identity(1,1) primary key, UserID int, ScreenCode varchar(10), Rights varchar(20));
+create table rx_pharmacy (RecordID int identity(1,1) primary key, Name varchar(100), Address varchar(100), City varchar(50), State int, Zip varchar(10), Phone varchar(20), Fax varchar(20), EzMarFacilityID varchar(20), status int);
+create table RX_Printing (RecordID int identity(1,1) primary key, DefaultPrinter varchar(100), RxLabelPrinter varchar(100), POSPrinter varchar(100), RxMARPrinter varchar(100), FaxMachine varchar(100), IsMsgPrint bit, DefaultPrinterTray varchar(50), LabelPrinterTray varchar(50), MarPrinterTray varchar(50), status int);
+create table RX_PhrmRxProsessing (RecordID int identity(1,1) primary key, ScanRxPath varchar(200), BarCodeRxPath varchar(200), DrugImagePath varchar(200), LineDisplayPort varchar(20), DataBaseBackupPath varchar(200), [status] int);
+create table RX_Miscellaneous (RecordID int identity(1,1) primary key, IsSigPadDisplay bit, EmailFrom varchar(100), EmailPassword varchar(100), SMTPServer varchar(100), SMTPPort varchar(10), EnableSSL bit);
+create table rx_patient (RecordID int identity(1,1) primary key, PName varchar(100), fname varchar(50), lname varchar(50), DOB datetime, Address varchar(100), City varchar(50), State int, Zip varchar(10), Phone varchar(20), ChargeAccount int, status int);
+create table rx_insurance (RecordID int identity(1,1) primary key, PlanCode varchar(20), PlanName varchar(100), Plan_Bin varchar(10), processor_control varchar(20), active int);
+create table rx_drug (RecordID int identity(1,1) primary key, DrugName varchar(100));
+create table mrxstatus (ID int primary key, [Status] varchar(50));
+create table rx_process (RecordID int identity(1,1) primary key, RxId varchar(20), rxSearchid varchar(20), PatientID int, DrugID int, PlanId int, Qty decimal(10,2), Total decimal(10,2), Fill_Date datetime, rxstatus int, Dispense_Status int, IsEsigned bit default 0, EsignImage varchar(50), PickupDate datetime, RxPrintId int);
+create table pos_devicesetting (RecordID int identity(1,1) primary key, [type] varchar(20), DeviceID int, CommType varchar(10), ComPort varchar(10), Baud varchar(10), Databits varchar(5), Parity varchar(5), IPAddress varchar(50), IPPort varchar(10), IPSSL int, SSLCertificate varchar(200), SwipeTimeout varchar(10), LoggingLevel int);
+create table rx_rphinfo (RecordID int identity(1,1) primary key, HIP_ID varchar(20), EsignImage varchar(50), PatientId int, Signdate datetime, Signtime varchar(20), Rph varchar(20), Remark varchar(200), Status int, CreatedDate datetime, ModifiedDate datetime);
+create table ttransactions (RecordID int identity(1,1) primary key, TransID int, RefID int, [Desc] varchar(100), CreatedDate datetime, CreatedBy varchar(20));
