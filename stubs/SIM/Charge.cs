@@ -103,8 +103,8 @@ namespace SIM
         // the windows belong on the program's UI thread, also when the caller is a background thread
         static T OnUiThread<T>(Func<T> show)
         {
-            var ui = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(x => x.InvokeRequired);
-            return ui != null ? (T)ui.Invoke(show) : show();
+            Form ui = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null; // indexed: no enumeration while the UI thread opens forms
+            return ui != null && ui.InvokeRequired ? (T)ui.Invoke(show) : show();
         }
     }
 }
