@@ -31,6 +31,19 @@ namespace AdvancedEsign.Tests
         // The pad is 307x98 on screen for the device's 240x128 LCD.
         static Point Lcd(int x, int y) { return new Point(x * 307 / 240, y * 98 / 128); }
 
+        /// <summary>Lists the patient's Rxs, selects them all, ticks the HIPAA box, taps Next, signs on the pad and saves.</summary>
+        internal static void SignOnTopaz(Rx_Esign esign, string patient)
+        {
+            Search(esign, patient);
+            Ui.WaitFor(() => Ui.Get<Button>(esign, "btn__Save").Enabled, "the pad");
+            Ui.Click(esign, "btnSelectAll_Click");
+            Control pad = Pad(esign);
+            Ui.Tap(pad, Lcd(18, 67).X, Lcd(18, 67).Y);   // the HIPAA box
+            Ui.Tap(pad, Lcd(85, 108).X, Lcd(85, 108).Y);  // Next
+            Ui.Draw(pad, Lcd(40, 30), Lcd(80, 70), Lcd(120, 40), Lcd(160, 75));
+            Ui.Click(esign, "btnSave_Click");
+        }
+
         [Fact]
         public void SearchListsThePatientsUnsignedRxsInTheRange()
         {
@@ -98,14 +111,7 @@ namespace AdvancedEsign.Tests
             Ui.Run(messages =>
             {
                 Rx_Esign esign = Ui.Esign();
-                Search(esign, "SMITH, A");
-                Ui.WaitFor(() => Ui.Get<Button>(esign, "btn__Save").Enabled, "the pad");
-                Ui.Click(esign, "btnSelectAll_Click");
-                Control pad = Pad(esign);
-                Ui.Tap(pad, Lcd(18, 67).X, Lcd(18, 67).Y);   // the HIPAA box
-                Ui.Tap(pad, Lcd(85, 108).X, Lcd(85, 108).Y);  // Next
-                Ui.Draw(pad, Lcd(40, 30), Lcd(80, 70), Lcd(120, 40), Lcd(160, 75));
-                Ui.Click(esign, "btnSave_Click");
+                SignOnTopaz(esign, "SMITH, A");
 
                 Assert.Equal("Signature saved successfully..!!", messages.Last);
                 DataTable rxs = DB.GetData("select RecordID, EsignImage, IsEsigned, Dispense_Status, PickupDate from rx_process where RecordID in (1, 2) order by RecordID");
