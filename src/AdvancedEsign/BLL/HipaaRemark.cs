@@ -10,8 +10,7 @@ namespace AdvancedEsign.BLL
         public DataTable GetNonPickedUpList(string whereClause)
         {
             return DB.GetData("select Row_Number() over(order by rp.Fill_Date, rp.RxId) as SNo, rp.rxSearchid as 'Rx#', convert(varchar(15), rp.Fill_Date, 101) as FillDate, isnull(p.PName,'') as PatientName, isnull(d.DrugName,'') as DrugName, rp.Qty, isnull(i.PlanCode,'CASH') as PlanName, rp.Total, convert(varchar(5), rp.rxstatus) as RxS, convert(varchar(5), rp.Dispense_Status) as DisS"
-                + " from rx_process rp left join rx_patient p on p.RecordID = rp.PatientID left join rx_drug d on d.RecordID = rp.DrugID left join rx_insurance i on i.RecordID = rp.PlanId "
-                + whereClause + " order by rp.Fill_Date, rp.RxId");
+                + AdvancedPOS.BLL.POS.POSParent.RxFrom + whereClause + " order by rp.Fill_Date, rp.RxId");
         }
 
         /// <summary>The HIPAA acknowledgements E-Sign saved between the two MM/dd/yyyy dates, of one patient unless patientId is empty.</summary>

@@ -10,7 +10,7 @@ namespace AdvancedPOS.BLL.POS
         private DateTime currentDate;
 
         // The Rx list joined with patient, drug and plan; the callers' where clauses name rx_process columns.
-        private const string RxFrom = " from rx_process rp left join rx_patient p on p.RecordID = rp.PatientID left join rx_drug d on d.RecordID = rp.DrugID left join rx_insurance i on i.RecordID = rp.PlanId ";
+        internal const string RxFrom = " from rx_process rp left join rx_patient p on p.RecordID = rp.PatientID left join rx_drug d on d.RecordID = rp.DrugID left join rx_insurance i on i.RecordID = rp.PlanId ";
         #endregion
 
         #region Methods
