@@ -109,6 +109,38 @@ namespace AdvancedEsign.Tests
         }
 
         [Fact]
+        public void ForgottenPasswordStaysWhenNoMailGoesOut()
+        {
+            Ui.Run(messages =>
+            {
+                var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                closed.Start();
+                DB.GetData("update RX_Miscellaneous set SMTPPort = @p0", ((System.Net.IPEndPoint)closed.LocalEndpoint).Port.ToString());
+                closed.Stop();   // nothing listens there now
+                var login = new Login();
+                login.Show();
+                Ui.Pick(Ui.Get<SearchCombo>(login, "txtUsername"), "JS");
+                object password = Ui.Row("select Pass from rx_user where RecordID = 1")["Pass"];
+                Ui.Click(login, "btnForgetPass_Click");
+                Assert.Equal("Mail send fail.due to some network issue.", messages.Last);
+                Assert.Equal(password, Ui.Row("select Pass from rx_user where RecordID = 1")["Pass"]);
+
+                System.IO.File.Move("ResetPassword.htm", "ResetPassword.away");
+                try { Ui.Click(login, "btnForgetPass_Click"); }
+                finally { System.IO.File.Move("ResetPassword.away", "ResetPassword.htm"); }
+                Assert.Equal("Password reset template ResetPassword.htm not found.", messages.Last);
+                Assert.Equal(password, Ui.Row("select Pass from rx_user where RecordID = 1")["Pass"]);
+
+                DB.GetData("delete from RX_Miscellaneous");
+                int shown = messages.Messages.Count;
+                Ui.Click(login, "btnForgetPass_Click");
+                Assert.Equal("Invalid Email Setting, Please Contact your Adminstrator", messages.Last);
+                Assert.Equal(shown + 2, messages.Messages.Count);   // the question, then this message alone
+                Assert.Equal(Cursors.Arrow, login.Cursor);
+            });
+        }
+
+        [Fact]
         public void UserRightsGateEachScreen()
         {
             Ui.Run(messages =>

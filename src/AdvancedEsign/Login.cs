@@ -858,6 +858,11 @@ namespace AdvancedEsign
                             MDIEsign tmmdi = new MDIEsign();
                             tmmdi.Show();
                         }
+                        else
+                        {
+                            this.Show();
+                            Validation.v.MsgBox("Pharmacy information not found.");
+                        }
                     }
                     else if (Message == Result.Error.ToString())
                     {
@@ -954,7 +959,7 @@ namespace AdvancedEsign
                     {
                         txtUsername.TextBox1.Focus();
                         txtUsername.TextBox1.Select();
-                        Validation.v.MsgBox(msg);
+                        if (msg != "") Validation.v.MsgBox(msg);
                     }
                 }
             }
@@ -990,7 +995,7 @@ namespace AdvancedEsign
                     return false;
                 }
                 DataTable dtMis = DB.GetData("Select * from dbo.RX_Miscellaneous");
-                fromemail = dtMis.Rows[0]["EmailFrom"].ToString();
+                fromemail = ClsGeneral.GetDataField(dtMis, "EmailFrom", 0);
                 if (fromemail == "")
                 {
                     Validation.v.MsgBox("Invalid Email Setting, Please Contact your Adminstrator");
@@ -1000,7 +1005,6 @@ namespace AdvancedEsign
                 }
                 string strPassword = ClsGeneral.GetUniqueKey().Substring(0, 5).ToUpper();
                 Password = AdvancedPOS.Utils.Encrypt.encryptPassword(strPassword.ToUpper().Trim());
-                DB.GetData("update Rx_user set Pass = '" + Password.ToString() + "' where recordid= " + userRecordId.ToString());
                 string templatePath = "ResetPassword.htm";
                 if (File.Exists(templatePath))
                 {
@@ -1015,8 +1019,13 @@ namespace AdvancedEsign
                     }
                     else
                     {
+                        DB.GetData("update Rx_user set Pass = '" + Password.ToString() + "' where recordid= " + userRecordId.ToString());
                         return true;
                     }
+                }
+                else
+                {
+                    msg = "Password reset template " + templatePath + " not found.";
                 }
             }
             return false;
