@@ -151,6 +151,39 @@ namespace AdvancedEsign.Tests
         }
 
         [Fact]
+        public void ReadOnlyRightListsAndSignsButSavesNothing()
+        {
+            Ui.Run(messages =>
+            {
+                DB.GetData("update rx_userrights set Rights = 'ReadOnly' where UserID = 1 and ScreenCode = '48'");
+                SignOnTopaz(Ui.Esign(), "SMITH, A");
+                Assert.Equal("You are not Authorized. \n\r Please contact your Administrator", messages.Last);
+                Assert.Equal(0, DB.GetData("select * from rx_process where IsEsigned = 1 and RecordID in (1, 2)").Rows.Count);
+                Assert.Equal(0, DB.GetData("select * from rx_rphinfo").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void PageDownOnOneRowAndPadClearAfterAnEmptySearchKeepTheScreenUp()
+        {
+            Ui.Run(messages =>
+            {
+                Rx_Esign esign = Ui.Esign();
+                Search(esign, "100003");
+                Assert.Equal(new[] { "100003" }, RxNumbers(Grid(esign)));
+                Assert.True((bool)Ui.Call(esign, "ProcessCmdKey", Message.Create(IntPtr.Zero, 0x100, IntPtr.Zero, IntPtr.Zero), Keys.Next));
+                Assert.Equal(0, Grid(esign).FirstDisplayedScrollingRowIndex);
+
+                Ui.WaitFor(() => Ui.Get<Button>(esign, "btn__clear").Enabled, "the pad");
+                Search(esign, "GARCIA");
+                Assert.Equal("No Record Found.", messages.Last);
+                Ui.Click(esign, "btnclear_Click");   // the pad's worker finds no list to show: its error is reported, not fatal
+                Ui.WaitFor(() => !Ui.Get<System.Threading.Thread>(esign, "LoadSigThread").IsAlive, "the pad");
+                Assert.Equal("There is no row at position 0.", messages.Last);
+            });
+        }
+
+        [Fact]
         public void SignatureFromTheVerifoneTerminalIsSavedWithTheHipaaAnswer()
         {
             Ui.Run(messages =>

@@ -129,6 +129,32 @@ namespace AdvancedEsign.Tests
         }
 
         [Fact]
+        public void PickedUpDirectPrintReportsAFailedPrinterAndAsksAgain()
+        {
+            Ui.Run(messages =>
+            {
+                Ui.Esign();
+                FromMenu<global::Esign.PickedUpReport>(2, report =>
+                {
+                    Ui.Click(report, "btnSearch_Click");
+                    var dialogs = new Timer { Interval = 100 };
+                    dialogs.Tick += (s, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "Print");
+                        if (dialog == null) return;
+                        dialogs.Stop();
+                        dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    };
+                    dialogs.Start();
+                    Ui.Click(report, "btnPrint1_Click");
+                    dialogs.Dispose();
+                    // A failed print is shown and its printer forgotten (as here, with no printer installed); a good one keeps it.
+                    Assert.Equal(messages.Messages.Count > 0, Ui.Get<string>(report, "PrinterName") == "");
+                });
+            });
+        }
+
+        [Fact]
         public void HipaaRemarksListTheSavedAcknowledgement()
         {
             Ui.Run(messages =>

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using AdvancedEsign;
@@ -95,7 +96,7 @@ namespace Esign
                     txtSearch2.TextBox1.Focus();
                     return;
                 }
-                dtList = new HipaaRemark().GetHipaaRemarkList(dtpFrom.Value.ToString("MM/dd/yyyy"), dtpTo.Value.ToString("MM/dd/yyyy"), txtSearch2.TextBox1.Text.Trim() == "" ? "" : patientId);
+                dtList = new HipaaRemark().GetHipaaRemarkList(dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), txtSearch2.TextBox1.Text.Trim() == "" ? "" : patientId);
                 if (dgvSearch.Columns.Contains("img"))
                 {
                     dgvSearch.Columns.Remove("img");

@@ -5,6 +5,7 @@ using AdvancedEsign.BLL;
 using static AdvancedEsign.Validation;
 using System.Drawing.Printing;
 using System.Data;
+using System.Globalization;
 
 namespace Esign
 {
@@ -548,8 +549,9 @@ namespace Esign
                     else if (((Control)sender).Parent.GetType().ToString() == "AdvancedEsign.Controls.SearchCombo")
                     {
                         // While the dropdown result grid of a search box is showing, Enter is left
-                        // to the search box to pick a row, and focus does not move.
-                        if (((AdvancedEsign.Controls.SearchCombo)((Control)sender).Parent).SetCtr.Visible == false)
+                        // to the search box to pick a row, and focus does not move. A box that has
+                        // handed the shared grid to the other box has no grid to show.
+                        if (((AdvancedEsign.Controls.SearchCombo)((Control)sender).Parent).SetCtr == null || ((AdvancedEsign.Controls.SearchCombo)((Control)sender).Parent).SetCtr.Visible == false)
                         {
                             GetFocusOnNextControl(((Control)sender).Parent.Name);
                         }
@@ -573,8 +575,8 @@ namespace Esign
                 // the range covers whole days at both ends. For example, From 03/11 and To 04/11
                 // includes a fill made on 04/11 at 23:59. The status code lists are fixed filters
                 // of this report.
-                dynamicquery = " Where convert(datetime,convert(varchar(15),Fill_Date,101)) >=convert(datetime,convert(varchar(15),'" + dtpFrom.Value.ToString("MM/dd/yyyy") + "',101)) and " +
-                       "convert(datetime,convert(varchar(15),Fill_Date,101)) <= convert(datetime,convert(varchar(15),'" + dtpTo.Value.ToString("MM/dd/yyyy").Trim() + "',101)) and dispense_status in (2,4,5) and rxstatus in (1,3,5,8,9,10)";
+                dynamicquery = " Where convert(datetime,convert(varchar(15),Fill_Date,101)) >=convert(datetime,convert(varchar(15),'" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101)) and " +
+                       "convert(datetime,convert(varchar(15),Fill_Date,101)) <= convert(datetime,convert(varchar(15),'" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture).Trim() + "',101)) and dispense_status in (2,4,5) and rxstatus in (1,3,5,8,9,10)";
 
                 /* Patient */
                 if (cmbSearch.SelectedIndex == 1)
@@ -582,14 +584,14 @@ namespace Esign
                     // The patient filter is added only in "Patient" mode and only when a patient
                     // has been picked, meaning Tag is not "0" or empty and the box has text.
                     // Single quotes are doubled before the value goes into the SQL text.
-                    if (txtSearch2.Tag != "0" && txtSearch2.Tag != "" && txtSearch2.TextBox1.Text != "") dynamicquery = dynamicquery + " and PatientID = '" + Convert.ToString(txtSearch2.Tag).Replace("'", "''") + "' ";
+                    if (Convert.ToString(txtSearch2.Tag) != "0" && Convert.ToString(txtSearch2.Tag) != "" && txtSearch2.TextBox1.Text != "") dynamicquery = dynamicquery + " and PatientID = '" + Convert.ToString(txtSearch2.Tag).Replace("'", "''") + "' ";
                 }
                 /* Plan */
                 if (cmbSearch.SelectedIndex == 2)
                 {
                     // The plan filter follows the same rule as the patient filter, for "Plan" mode
                     // and txtSearch1.
-                    if (txtSearch1.Tag != "0" && txtSearch1.Tag != "" && txtSearch1.TextBox1.Text != "") dynamicquery = dynamicquery + " and PlanId = '" + Convert.ToString(txtSearch1.Tag).Replace("'", "''") + "'";
+                    if (Convert.ToString(txtSearch1.Tag) != "0" && Convert.ToString(txtSearch1.Tag) != "" && txtSearch1.TextBox1.Text != "") dynamicquery = dynamicquery + " and PlanId = '" + Convert.ToString(txtSearch1.Tag).Replace("'", "''") + "'";
                 }
                 return dynamicquery;
             }
@@ -941,6 +943,7 @@ namespace Esign
                 ds.Tables["Rxv_NonPickedUp"].Rows.Clear();
                 ds.Tables["Rxv_NonPickedUp"].Merge(dt);
                
+                if (crReportDocument != null) crReportDocument.Close();
                 crReportDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 objRpt.SetDataSource(ds);
                 objReportview.Rpt.ReportSource = objRpt;
@@ -1004,6 +1007,7 @@ namespace Esign
                 ds.Tables["Rxv_NonPickedUp"].Rows.Clear();
                 ds.Tables["Rxv_NonPickedUp"].Merge(dt);
                                 
+                if (crReportDocument != null) crReportDocument.Close();
                 crReportDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 objRpt.SetDataSource(ds);
                 objReportview.Rpt.ReportSource = objRpt;
@@ -1039,6 +1043,8 @@ namespace Esign
                         }
                         catch
                         {
+                            PrinterName = "";
+                            throw;
                         }
                     }
                 }

@@ -10,6 +10,7 @@ using AdvancedPOS.BLL.POS;
 using GlobalData;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using AdvancedEsign;
 using AdvancedEsign.Esign;
@@ -561,9 +562,8 @@ namespace Esign
                 // filter inputs are laid out for "All" before the form shows.
                 cmbSearch.SelectedIndex = 0;
                 dgvPickedup.Visible = false;
-                dtpFromDate.Value = GlobalVariables.CurrentDate;
-                // The later assignment wins, so the default range runs from one month before the
-                // current date to the To picker's own default value.
+                dtpToDate.Value = GlobalVariables.CurrentDate;
+                // The default range runs from one month before the current date to the current date.
                 dtpFromDate.Value = GlobalVariables.CurrentDate.AddMonths(-1);
                 cmbSearch.SelectedIndex = 0;
                 lblName.Text = "Patient";
@@ -666,7 +666,7 @@ namespace Esign
                 {
                     // With "All" selected, the patient, plan and Rx arguments are empty strings.
                     // Dates are passed as MM/dd/yyyy text, not as DateTime values.
-                    DtPickedUp = objParent.GetPickedUp(dtpFromDate.Value.ToString("MM/dd/yyyy"), dtpToDate.Value.ToString("MM/dd/yyyy"), "", "", "");
+                    DtPickedUp = objParent.GetPickedUp(dtpFromDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), dtpToDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), "", "", "");
                 }
                 else
                 {
@@ -676,7 +676,7 @@ namespace Esign
                         txtInsPlan.Tag = 0;
                     // The three filters go in as patient Tag, plan Tag and Rx text. SetData resets
                     // the unused ones to empty, so only the selected filter carries a value.
-                    DtPickedUp = objParent.GetPickedUp(dtpFromDate.Value.ToString("MM/dd/yyyy"), dtpToDate.Value.ToString("MM/dd/yyyy"), txtSearch2.Tag.ToString(), txtInsPlan.Tag.ToString(), txtRxId.Text.Trim());
+                    DtPickedUp = objParent.GetPickedUp(dtpFromDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), dtpToDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), txtSearch2.Tag.ToString(), txtInsPlan.Tag.ToString(), txtRxId.Text.Trim());
                 }
                 // Any non-empty column set is taken to include "img" from the previous DgvSetting
                 // call, because Columns.Remove by name fails when the column is absent.
@@ -771,10 +771,9 @@ namespace Esign
                 {
                     try
                     {
-                        // The loaded bitmap is stored in the shared AllImagesBitmap cache under
-                        // its Sign key, so a later search that reaches the catch branch can still
-                        // show the copy cached from an earlier load.
-                        img = new Bitmap(fileExist);
+                        // The bitmap is loaded once and kept in the shared AllImagesBitmap cache
+                        // under its Sign key; later searches show the cached copy.
+                        img = (Bitmap)ClsGeneral.AllImagesBitmap[dgvPickedup.Rows[i].Cells["Sign"].Value.ToString()] ?? new Bitmap(fileExist);
                         ClsGeneral.AllImagesBitmap[dgvPickedup.Rows[i].Cells["Sign"].Value.ToString()] = img;
                         dgvPickedup.Rows[i].Cells["img"].Value = (Bitmap)ClsGeneral.AllImagesBitmap[dgvPickedup.Rows[i].Cells["Sign"].Value.ToString()];
                     }
@@ -897,6 +896,7 @@ namespace Esign
             Bitmap bmp = new Bitmap(dgvPickedup.Width, checkPrint);
             dgvPickedup.DrawToBitmap(bmp, dgvPickedup.ClientRectangle);
             e.Graphics.DrawImage(bmp, new Point(30, 50));
+            bmp.Dispose();
         }
         #endregion
         
@@ -971,6 +971,7 @@ namespace Esign
                 ds.Tables["Rxv_PickedUpReport"].Rows.Clear();
                 ds.Tables["Rxv_PickedUpReport"].Merge(tblLog, true, MissingSchemaAction.Ignore);
                 loadImage();
+                if (crReportDocument != null) crReportDocument.Close();
                 crReportDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 // The report is loaded again from objRpt's file into a new ReportDocument, and the
                 // DateRange, PharmacyName and PharmacyInfo parameters are set on that copy, which
@@ -1109,6 +1110,7 @@ namespace Esign
                 ds.Tables["Rxv_PickedUpReport"].Rows.Clear();
                 ds.Tables["Rxv_PickedUpReport"].Merge(tblLog, true, MissingSchemaAction.Ignore);
                 loadImage();
+                if (crReportDocument != null) crReportDocument.Close();
                 crReportDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 objRpt.SetDataSource(ds);
                 objReportview.Rpt.ReportSource = objRpt;
@@ -1144,6 +1146,8 @@ namespace Esign
                         }
                         catch
                         {
+                            PrinterName = "";
+                            throw;
                         }
                     }
 

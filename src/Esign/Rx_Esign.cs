@@ -13,6 +13,7 @@ using AdvancedEsign.Controls;
 using AdvancedPOS.BLL.POS;
 using System.Linq;
 using System.Drawing.Printing;
+using System.Globalization;
 using AdvancedPOS.Utils;
 using CrystalDecisions.Shared;
 using GlobalData;
@@ -396,7 +397,7 @@ namespace Esign
                 {
                     if (dgvSearch.Rows.Count > 0)
                     {
-                        if (dgvSearch.FirstDisplayedScrollingRowIndex <= 0)
+                        if (dgvSearch.FirstDisplayedScrollingRowIndex <= 0 && dgvSearch.Rows.Count > 1)
                         {
                             dgvSearch.FirstDisplayedScrollingRowIndex = dgvSearch.FirstDisplayedScrollingRowIndex + 1;
 
@@ -693,7 +694,7 @@ namespace Esign
             {
                 dynamicquery = "";
 
-                dynamicquery = " Where convert(datetime,convert(varchar(15),Fill_Date,101)) >=convert(datetime,convert(varchar(15),'" + dtpFrom.Value.ToString("MM/dd/yyyy") + "',101)) and convert(datetime,convert(varchar(15),Fill_Date,101)) <= convert(datetime,convert(varchar(15),'" + dtpTo.Value.ToString("MM/dd/yyyy").Trim() + "',101)) and isnull(isesigned,'0') = 'false' and rxstatus in (3,9,10,8,5,1) ";
+                dynamicquery = " Where convert(datetime,convert(varchar(15),Fill_Date,101)) >=convert(datetime,convert(varchar(15),'" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101)) and convert(datetime,convert(varchar(15),Fill_Date,101)) <= convert(datetime,convert(varchar(15),'" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture).Trim() + "',101)) and isnull(isesigned,'0') = 'false' and rxstatus in (3,9,10,8,5,1) ";
 
                 if (txtSearch2.Tag != null)
                 {
@@ -749,7 +750,7 @@ namespace Esign
                     {
                         IsRxNo = true;
                     }    
-                    if (!IsRxNo && string.IsNullOrEmpty(txtSearch2.Tag.ToString()))
+                    if (!IsRxNo && string.IsNullOrEmpty(Convert.ToString(txtSearch2.Tag)))
                     {
                         Validation.v.MsgBox("Invaild Patient.");
                         txtSearch2.TextBox1.Focus();
@@ -815,19 +816,6 @@ namespace Esign
 
                 if (dtList.Rows.Count > 0)
                 {
-                    DataTable dtDevice = DB.GetData("select top 1 isnull(IsSigPadDisplay,'0') as 'IsSigPadDisplay' from RX_Miscellaneous");
-                    if (dtDevice.Rows[0]["IsSigPadDisplay"].ToString().Trim() == "1")
-                    {
-                        btn__Save.Visible = true;
-                        btn__clear.Visible = true;
-                        SetEsignDataToDevice();
-                    }
-                    else
-                    {
-                        btn__Save.Visible = false;
-                        btn__clear.Visible = false;
-                    }
-
                     if (IsRxNo)
                     {
                         if (dtList.Rows.Count > 1)
@@ -860,6 +848,19 @@ namespace Esign
                             }
                         }
                     }
+                    DataTable dtDevice = DB.GetData("select top 1 isnull(IsSigPadDisplay,'0') as 'IsSigPadDisplay' from RX_Miscellaneous");
+                    if (dtDevice.Rows[0]["IsSigPadDisplay"].ToString().Trim() == "1")
+                    {
+                        btn__Save.Visible = true;
+                        btn__clear.Visible = true;
+                        SetEsignDataToDevice();
+                    }
+                    else
+                    {
+                        btn__Save.Visible = false;
+                        btn__clear.Visible = false;
+                    }
+
                     if (dgvSearch.Columns.Count > 1)
                     {
                         dgvSearch.Columns.Remove("btnEdit");
@@ -1039,105 +1040,122 @@ namespace Esign
 
         private void loadsig()
         {
-            btn__Save.Enabled = false;
-            btn__clear.Enabled = false;
-
-            string Patientid = "0";
-            DataTable dtresult;
-            if (ClsGeneral.IsNumeric(txtSearch2.TextBox1.Text.Replace("-", "").Trim()))
+            try
             {
-                dtresult = DB.GetData("select isnull(PatientID,0) as 'PatientID' from rx_process where rxSearchid ='" + txtSearch2.TextBox1.Text.Replace("-", "").Trim().Replace("'", "''") + "'");
-                if (dtresult.Rows.Count > 0)
+                string Patientid = "0";
+                DataTable dtresult;
+                Invoke((MethodInvoker)delegate
                 {
-                    Patientid = dtresult.Rows[0]["PatientID"].ToString().Trim();
+                    btn__Save.Enabled = false;
+                    btn__clear.Enabled = false;
 
-                }
-                else
-                {
-                    Patientid = txtSearch2.Tag.ToString();
-                }
-            }
-            else
-            {
-                Patientid = txtSearch2.Tag.ToString();
-            }
-            if (EsignDeviceName.ToLower().Trim() == "topaz")
-            {
-                sigPlusNET1.SetTabletState(1);
-                sigPlusNET1.ClearTablet();
-                sigPlusNET1.SetLCDCaptureMode(2);
-                sigPlusNET1.LCDSetWindow(0, 0, 1, 1);
-                sigPlusNET1.SetSigWindow(1, 0, 0, 1, 1);
-                sigPlusNET1.LCDRefresh(0, 0, 0, 240, 128);
-                sigPlusNET1.SetTranslateBitmapEnable(false);
-                sigPlusNET1.KeyPadAddHotSpot(2, 1, 70, 95, 30, 30);
-                sigPlusNET1.KeyPadAddHotSpot(3, 1, 132, 95, 40, 30);
-
-                Bitmap bitmap = (Bitmap)AdvancedEsign.Properties.Resources.EsignBox;
-
-                Bitmap bitmap3 = (Bitmap)AdvancedEsign.Properties.Resources.next_clear;
-                Bitmap bitmap2 = (Bitmap)AdvancedEsign.Properties.Resources.HippaCheckBox;
-                PatientName = dtList.Rows[0]["PatientName"].ToString().Replace("'", "").ToUpper().Trim();
-                RxCount = "Total Rx : " + dtList.Rows.Count.ToString().Trim();
-                LCDmsg = RxCount;
-                sigPlusNET1.LCDSendGraphic(1, 2, 0, 0, bitmap);
-
-                var charlist = PatientName.ToUpper().Trim() + "\r\n" + LCDmsg;
-                sigPlusNET1.LCDWriteString(0, 2, 0, 2, new System.Drawing.Font("Times New Roman", 9, FontStyle.Bold), charlist);
-                sigPlusNET1.LCDWriteString(0, 2, 10, 35, new System.Drawing.Font("Times New Roman", 7, FontStyle.Regular), "Please Press Next to continue...");
-                sigPlusNET1.LCDSendGraphic(0, 2, 70, 110, bitmap3);
-                dtresult = DB.GetData("select PatientId from rx_rphinfo where PatientID ='" + Patientid.Replace("'", "''") + "'");
-                if (dtresult.Rows.Count == 0)
-                {
-                    sigPlusNET1.KeyPadAddHotSpot(0, 1, 11, 55, 15, 25);
-                    sigPlusNET1.LCDSendGraphic(0, 2, 10, 64, bitmap2);
-                }
-                sigPlusNET1.SetLCDCaptureMode(2);
-                btn__Save.Enabled = true;
-                btn__clear.Enabled = true;
-            }
-            else if (IsPinPadInit == true && EsignDeviceName.ToLower().Trim() == "verifone")
-            {
-                picSigBox.Image = null;
-                UPED.CancelTransaction();
-                UPED.ClearProps();
-                PatientName = dtList.Rows[0]["PatientName"].ToString().Replace("'", "").ToUpper().Trim();
-                RxCount = "Total Rx : " + dtList.Rows.Count.ToString().Trim();
-                var ressignimage = UPED.SendMxCommand("\u0002XMBX\u001CPatient Rx Info\u001CName : " + PatientName + "\n" + RxCount + " " + "\nPlease Press YES to Esign..\u001C2\u001C3\u001C0\u0003", true, true, "60");
-                if (ressignimage.Trim().Contains("1001"))
-                {
-                    dtresult = DB.GetData("select PatientID from rx_rphinfo where PatientID ='" + Patientid.Replace("'", "''") + "'");
-                    if (dtresult.Rows.Count == 0)
+                    if (ClsGeneral.IsNumeric(txtSearch2.TextBox1.Text.Replace("-", "").Trim()))
                     {
-                        var hippapopup = UPED.SendMxCommand("\u0002XMBX\u001CPatient Rx Info\u001CName : " + PatientName + "\nAssigned For HIPPA.." + "\n" + "Please Press YES to Esign..\u001C4\u001C4\u001C0\u0003", true, true, "60");
-                        if (hippapopup.Trim().Contains("1021"))
+                        dtresult = DB.GetData("select isnull(PatientID,0) as 'PatientID' from rx_process where rxSearchid ='" + txtSearch2.TextBox1.Text.Replace("-", "").Trim().Replace("'", "''") + "'");
+                        if (dtresult.Rows.Count > 0)
                         {
-                            IsHippaCheck = true;
-                            HippaRemark = "Patient Assigned For HIPPA";
-                            RequestCustomerSig();
+                            Patientid = dtresult.Rows[0]["PatientID"].ToString().Trim();
+
                         }
-                        else if (hippapopup.Trim().Contains("1011"))
+                        else
                         {
-                            RequestCustomerSig();
-                            IsHippaCheck = false;
-                        }
-                        else if (hippapopup.Trim().Contains("1031"))
-                        {
-                            RequestCustomerSig();
-                            IsHippaCheck = false;
+                            Patientid = txtSearch2.Tag.ToString();
                         }
                     }
                     else
                     {
-                        RequestCustomerSig();
+                        Patientid = txtSearch2.Tag.ToString();
                     }
-                }
-                if (ressignimage.Trim().Contains("1031"))
+                });
+                if (EsignDeviceName.ToLower().Trim() == "topaz")
                 {
+                    Invoke((MethodInvoker)delegate
+                    {
+                        sigPlusNET1.SetTabletState(1);
+                        sigPlusNET1.ClearTablet();
+                        sigPlusNET1.SetLCDCaptureMode(2);
+                        sigPlusNET1.LCDSetWindow(0, 0, 1, 1);
+                        sigPlusNET1.SetSigWindow(1, 0, 0, 1, 1);
+                        sigPlusNET1.LCDRefresh(0, 0, 0, 240, 128);
+                        sigPlusNET1.SetTranslateBitmapEnable(false);
+                        sigPlusNET1.KeyPadAddHotSpot(2, 1, 70, 95, 30, 30);
+                        sigPlusNET1.KeyPadAddHotSpot(3, 1, 132, 95, 40, 30);
+
+                        Bitmap bitmap = (Bitmap)AdvancedEsign.Properties.Resources.EsignBox;
+
+                        Bitmap bitmap3 = (Bitmap)AdvancedEsign.Properties.Resources.next_clear;
+                        Bitmap bitmap2 = (Bitmap)AdvancedEsign.Properties.Resources.HippaCheckBox;
+                        PatientName = dtList.Rows[0]["PatientName"].ToString().Replace("'", "").ToUpper().Trim();
+                        RxCount = "Total Rx : " + dtList.Rows.Count.ToString().Trim();
+                        LCDmsg = RxCount;
+                        sigPlusNET1.LCDSendGraphic(1, 2, 0, 0, bitmap);
+
+                        var charlist = PatientName.ToUpper().Trim() + "\r\n" + LCDmsg;
+                        sigPlusNET1.LCDWriteString(0, 2, 0, 2, new System.Drawing.Font("Times New Roman", 9, FontStyle.Bold), charlist);
+                        sigPlusNET1.LCDWriteString(0, 2, 10, 35, new System.Drawing.Font("Times New Roman", 7, FontStyle.Regular), "Please Press Next to continue...");
+                        sigPlusNET1.LCDSendGraphic(0, 2, 70, 110, bitmap3);
+                        dtresult = DB.GetData("select PatientId from rx_rphinfo where PatientID ='" + Patientid.Replace("'", "''") + "'");
+                        if (dtresult.Rows.Count == 0)
+                        {
+                            sigPlusNET1.KeyPadAddHotSpot(0, 1, 11, 55, 15, 25);
+                            sigPlusNET1.LCDSendGraphic(0, 2, 10, 64, bitmap2);
+                        }
+                        sigPlusNET1.SetLCDCaptureMode(2);
+                        btn__Save.Enabled = true;
+                        btn__clear.Enabled = true;
+                    });
+                }
+                else if (IsPinPadInit == true && EsignDeviceName.ToLower().Trim() == "verifone")
+                {
+                    Invoke((MethodInvoker)delegate { picSigBox.Image = null; });
                     UPED.CancelTransaction();
                     UPED.ClearProps();
-                    btn__clear.Enabled = true;
+                    Invoke((MethodInvoker)delegate
+                    {
+                        PatientName = dtList.Rows[0]["PatientName"].ToString().Replace("'", "").ToUpper().Trim();
+                        RxCount = "Total Rx : " + dtList.Rows.Count.ToString().Trim();
+                    });
+                    var ressignimage = UPED.SendMxCommand("\u0002XMBX\u001CPatient Rx Info\u001CName : " + PatientName + "\n" + RxCount + " " + "\nPlease Press YES to Esign..\u001C2\u001C3\u001C0\u0003", true, true, "60");
+                    if (ressignimage.Trim().Contains("1001"))
+                    {
+                        dtresult = DB.GetData("select PatientID from rx_rphinfo where PatientID ='" + Patientid.Replace("'", "''") + "'");
+                        if (dtresult.Rows.Count == 0)
+                        {
+                            var hippapopup = UPED.SendMxCommand("\u0002XMBX\u001CPatient Rx Info\u001CName : " + PatientName + "\nAssigned For HIPPA.." + "\n" + "Please Press YES to Esign..\u001C4\u001C4\u001C0\u0003", true, true, "60");
+                            if (hippapopup.Trim().Contains("1021"))
+                            {
+                                IsHippaCheck = true;
+                                HippaRemark = "Patient Assigned For HIPPA";
+                                RequestCustomerSig();
+                            }
+                            else if (hippapopup.Trim().Contains("1011"))
+                            {
+                                RequestCustomerSig();
+                                IsHippaCheck = false;
+                            }
+                            else if (hippapopup.Trim().Contains("1031"))
+                            {
+                                RequestCustomerSig();
+                                IsHippaCheck = false;
+                            }
+                        }
+                        else
+                        {
+                            RequestCustomerSig();
+                        }
+                    }
+                    if (ressignimage.Trim().Contains("1031"))
+                    {
+                        UPED.CancelTransaction();
+                        UPED.ClearProps();
+                        Invoke((MethodInvoker)delegate { btn__clear.Enabled = true; });
+                    }
                 }
+            }
+            catch (Exception Err)
+            {
+                AdvancedEsign.BLL.Errorlog.WriteError("Rx_Esign", "loadsig", Err.GetBaseException().Message, Err);
+                Validation.v.MsgBox(Err.GetBaseException().Message);
             }
         }
         private void RequestCustomerSig()
@@ -1146,13 +1164,16 @@ namespace Esign
             VerifoneFileName = "";
             if (UPED.PromptForCustomerSignature())
             {
-                ShowSignatureData(UPED.GetSignatureData);
-                btn__Save.Enabled = true;
-                btn__clear.Enabled = true;
+                Invoke((MethodInvoker)delegate
+                {
+                    ShowSignatureData(UPED.GetSignatureData);
+                    btn__Save.Enabled = true;
+                    btn__clear.Enabled = true;
+                });
             }
             else
             {
-                Validation.v.MsgBox(UPED.ErrorCode + ": " + UPED.ErrorDescription);
+                Invoke((MethodInvoker)delegate { Validation.v.MsgBox(UPED.ErrorCode + ": " + UPED.ErrorDescription); });
             }
         }
         #region "Verifone"
@@ -1204,6 +1225,7 @@ namespace Esign
                                 System.IO.Directory.CreateDirectory(DirectoryPath);
                             }
                             bitmap1.Save(DirectoryPath + "\\" + filename + ".jpg", ImageFormat.Jpeg);
+                            bitmap1.Dispose();
                             sigPlusNET1.ClearTablet();
                             sigPlusNET1.LCDClear();
 
@@ -1230,6 +1252,11 @@ namespace Esign
 
         void SaveESign()
         {
+            if (Flag == "ReadOnly")
+            {
+                Validation.v.MsgBox("You are not Authorized. \n\r Please contact your Administrator");
+                return;
+            }
             foreach (DataGridViewRow dgvr in dgvSearch.Rows)
             {
                 if (!Convert.ToBoolean(dgvr.Cells["Select"].FormattedValue)) continue;
@@ -1273,7 +1300,7 @@ namespace Esign
                     {
                         dtresult =
                             DB.GetData("Insert into rx_rphinfo(HIP_ID,EsignImage,PatientId,Signdate,Signtime,Rph,Remark,Status,CreatedDate,ModifiedDate) values('','" +
-                                            ImageName + "','" + Patientid.Replace("'", "''") + "','" + GlobalVariables.CurrentDateTime.ToString("MM/dd/yyyy") + "','" + GlobalVariables.CurrentDateTime.ToString("HH:mm tt") + "','" + GlobalVariables.UserRID.ToString().Trim() + "'" + ",'" + HippaRemark.Replace("'", "''").Trim() + "','1','" + GlobalVariables.CurrentDate + "','" + GlobalVariables.CurrentDate + "'" + "); select scope_identity();");
+                                            ImageName + "','" + Patientid.Replace("'", "''") + "','" + GlobalVariables.CurrentDateTime.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "','" + GlobalVariables.CurrentDateTime.ToString("hh:mm tt", CultureInfo.InvariantCulture) + "','" + GlobalVariables.UserRID.ToString().Trim() + "'" + ",'" + HippaRemark.Replace("'", "''").Trim() + "','1','" + GlobalVariables.CurrentDate + "','" + GlobalVariables.CurrentDate + "'" + "); select scope_identity();");
 
                     }
                     string Dispensestatus = "";
@@ -1844,6 +1871,7 @@ namespace Esign
                 DataTable dt = dtList.Copy();
                 ds.Tables["Rxv_Esign"].Rows.Clear();
                 ds.Tables["Rxv_Esign"].Merge(dt);
+                if (crReportDocument != null) crReportDocument.Close();
                 crReportDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 objRpt.SetDataSource(ds);
                 objReportview.Rpt.ReportSource = objRpt;
@@ -1922,6 +1950,7 @@ namespace Esign
                 DataTable dt = dtList.Copy();
                 ds.Tables["Rxv_Esign"].Rows.Clear();
                 ds.Tables["Rxv_Esign"].Merge(dt);
+                if (crReportDocument != null) crReportDocument.Close();
                 crReportDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 objRpt.SetDataSource(ds);
                 objReportview.Rpt.ReportSource = objRpt;
@@ -1948,7 +1977,7 @@ namespace Esign
                             crReportDocument.PrintOptions.PrinterName = PrinterName;
                             crReportDocument.PrintToPrinter(copy, false, fpages, tpages);
                         }
-                        catch { }
+                        catch { PrinterName = ""; throw; }
                     }
                 }
                 else

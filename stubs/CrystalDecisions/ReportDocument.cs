@@ -37,6 +37,9 @@ namespace CrystalDecisions.CrystalReports.Engine
             layout = null;
         }
 
+        /// <summary>Lets go of the data, parameters and layout the document holds.</summary>
+        public void Close() { data = null; parameters.Clear(); layout = null; }
+
         /// <summary>Prints through PrintDocument to PrintOptions.PrinterName; pages 0,0 mean all.</summary>
         public void PrintToPrinter(int nCopies, bool collated, int startPageN, int endPageN)
         {
