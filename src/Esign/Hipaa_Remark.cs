@@ -128,7 +128,7 @@ namespace Esign
         #endregion
 
         #region Grid
-        /// <summary>Shows each acknowledgement's signature, saved by E-Sign under BarcodededRxPath\EsignImage.</summary>
+        /// <summary>Shows each acknowledgement's signature, saved by E-Sign under BarcodededRxPath\EsignImage and loaded once into the shared AllImagesBitmap cache, as Picked Up does.</summary>
         private void SetGridWidth()
         {
             DataGridViewImageColumn dgvImg = new DataGridViewImageColumn();
@@ -146,8 +146,10 @@ namespace Esign
             dgvSearch.Columns["img"].Width = 150;
             foreach (DataGridViewRow row in dgvSearch.Rows)
             {
-                string file = GlobalVariables.BarcodededRxPath + "\\EsignImage\\" + row.Cells["EsignImage"].Value.ToString() + ".jpg";
-                row.Cells["img"].Value = System.IO.File.Exists(file) ? new Bitmap(file) : AdvancedEsign.Properties.Resources.noSign;
+                string key = row.Cells["EsignImage"].Value.ToString();
+                string file = GlobalVariables.BarcodededRxPath + "\\EsignImage\\" + key + ".jpg";
+                if (!System.IO.File.Exists(file)) row.Cells["img"].Value = AdvancedEsign.Properties.Resources.noSign;
+                else row.Cells["img"].Value = ClsGeneral.AllImagesBitmap[key] ?? (ClsGeneral.AllImagesBitmap[key] = new Bitmap(file));
             }
         }
         #endregion
