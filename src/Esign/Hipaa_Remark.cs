@@ -89,7 +89,7 @@ namespace Esign
                     dtpFrom.Focus();
                     return;
                 }
-                string patientId = txtSearch2.Tag == null ? "" : txtSearch2.Tag.ToString();
+                string patientId = Convert.ToString(txtSearch2.Tag);
                 if (txtSearch2.TextBox1.Text.Trim() != "" && patientId == "")
                 {
                     Validation.v.MsgBox("Invalid Patient");
