@@ -334,8 +334,8 @@ namespace AdvancedEsign
                         }
                         else if (Allctrls[0].GetType().ToString() == "AdvancedEsign.Date")
                         {
-                            ((AdvancedEsign.Date)Allctrls[0]).KeyDown += new KeyEventHandler(obj_KeyDown);
-                            ((AdvancedEsign.Date)Allctrls[0]).TabStop = false;
+                            Allctrls[0].KeyDown += new KeyEventHandler(obj_KeyDown);
+                            Allctrls[0].TabStop = false;
                         }
                         else
                         {
@@ -416,7 +416,7 @@ namespace AdvancedEsign
                 }
                 else if (Allctrls[0].GetType().ToString() == "AdvancedEsign.Date")
                 {
-                    obj_KeyDown((AdvancedEsign.Date)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
 
                 }
@@ -432,7 +432,7 @@ namespace AdvancedEsign
             int i = 0, findpreviousIndex = 0;
             if (msg.Msg == 0x100 || msg.Msg == 0x104)
             {
-                if (((Keys)(keyData)).ToString().Trim() == "Tab, Shift")
+                if (keyData.ToString().Trim() == "Tab, Shift")
                 {
                     i = 0;
                     foreach (string s in this.CtrlNames)
@@ -458,7 +458,7 @@ namespace AdvancedEsign
                     }
                     return true;
                 }
-                else if (((Keys)(keyData)).ToString().Trim() == "Tab")
+                else if (keyData.ToString().Trim() == "Tab")
                 {
                     i = 0;
                     foreach (string s in this.CtrlNames)
@@ -480,17 +480,17 @@ namespace AdvancedEsign
                     }
                     return true;
                 }
-                else if (((Keys)(keyData)).ToString().Trim() == "L, Alt")
+                else if (keyData.ToString().Trim() == "L, Alt")
                 {
                     this.btnLogin_Click(this.btnLogin, new System.EventArgs());
                     return true;
                 }
-                else if (((Keys)(keyData)).ToString().Trim() == "C, Alt")
+                else if (keyData.ToString().Trim() == "C, Alt")
                 {
                     this.Close();
                     return true;
                 }
-                else if (((Keys)(keyData)).ToString().Trim() == "F, Alt")
+                else if (keyData.ToString().Trim() == "F, Alt")
                 {
                     this.btnForgetPass_Click(this.btnForgetPass, new System.EventArgs());
                     return true;
@@ -506,9 +506,9 @@ namespace AdvancedEsign
             {
                 if (Allctrls[0].GetType().ToString() == "System.Windows.Forms.TabPage")
                 {
-                    if (((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex > 0)
+                    if (((TabControl)Allctrls[0].Parent).SelectedIndex > 0)
                     {
-                        ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex = ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex - 1;
+                        ((TabControl)Allctrls[0].Parent).SelectedIndex = ((TabControl)Allctrls[0].Parent).SelectedIndex - 1;
                     }
                     return findPreviouscontrolIndex(currentIndex - 1);
                 }

@@ -148,8 +148,8 @@ namespace Esign
                         }
                         else if (Allctrls[0].GetType().ToString() == "AdvancedEsign.Date")
                         {
-                            ((AdvancedEsign.Date)Allctrls[0]).KeyDown += new KeyEventHandler(obj_KeyDown);
-                            ((AdvancedEsign.Date)Allctrls[0]).TabStop = false;
+                            Allctrls[0].KeyDown += new KeyEventHandler(obj_KeyDown);
+                            Allctrls[0].TabStop = false;
                         }
                         else
                         {
@@ -228,7 +228,7 @@ namespace Esign
                 }
                 else if (Allctrls[0].GetType().ToString() == "AdvancedEsign.Date")
                 {
-                    obj_KeyDown((AdvancedEsign.Date)Allctrls[0], new KeyEventArgs(Keys.Enter));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Enter));
                 }
             }
             catch (Exception ex)
@@ -379,9 +379,9 @@ namespace Esign
                 {
                     if (Allctrls[0].GetType().ToString() == "System.Windows.Forms.TabPage")
                     {
-                        if (((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex > 0)
+                        if (((TabControl)Allctrls[0].Parent).SelectedIndex > 0)
                         {
-                            ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex = ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex - 1;
+                            ((TabControl)Allctrls[0].Parent).SelectedIndex = ((TabControl)Allctrls[0].Parent).SelectedIndex - 1;
                         }
                         return findPreviouscontrolIndex(currentIndex - 1);
                     }
@@ -457,7 +457,7 @@ namespace Esign
                             // it.
                             if (Allctrls[0].Name.Contains("tab"))
                             {
-                                ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedTab = (TabPage)Allctrls[0];
+                                ((TabControl)Allctrls[0].Parent).SelectedTab = (TabPage)Allctrls[0];
                                 CurrentCtrl = this.Controls.Find(CtrlNames[nextctrlindex], true)[0].Name;
                                 currctrlindex = currctrlindex + 1;
                                 continue;

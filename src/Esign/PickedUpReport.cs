@@ -152,8 +152,8 @@ namespace Esign
                         }
                         else if (Allctrls[0].GetType().ToString() == "AdvancedEsign.Date")
                         {
-                            ((Date)Allctrls[0]).KeyDown += new KeyEventHandler(obj_KeyDown);
-                            ((Date)Allctrls[0]).TabStop = false;
+                            Allctrls[0].KeyDown += new KeyEventHandler(obj_KeyDown);
+                            Allctrls[0].TabStop = false;
                         }
                       
                     }
@@ -227,7 +227,7 @@ namespace Esign
                 }
                 else if (Allctrls[0].GetType().ToString() == "AdvancedEsign.Date")
                 {
-                    obj_KeyDown((Date)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
                 }
              
@@ -367,9 +367,9 @@ namespace Esign
                 {
                     if (Allctrls[0].GetType().ToString() == "System.Windows.Forms.TabPage")
                     {
-                        if (((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex > 0)
+                        if (((TabControl)Allctrls[0].Parent).SelectedIndex > 0)
                         {
-                            ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex = ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedIndex - 1;
+                            ((TabControl)Allctrls[0].Parent).SelectedIndex = ((TabControl)Allctrls[0].Parent).SelectedIndex - 1;
                         }
                         return findPreviouscontrolIndex(currentIndex - 1);
                     }
@@ -435,7 +435,7 @@ namespace Esign
                         // moves on to a control inside that page.
                         if (Allctrls[0].Name.Contains("tab"))
                         {
-                            ((TabControl)((TabPage)Allctrls[0]).Parent).SelectedTab = (TabPage)Allctrls[0];
+                            ((TabControl)Allctrls[0].Parent).SelectedTab = (TabPage)Allctrls[0];
                             CurrentCtrl = this.Controls.Find(CtrlNames[control], true)[0].Name;
                             count++;
                             continue;

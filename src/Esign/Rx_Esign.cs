@@ -199,8 +199,8 @@ namespace Esign
                         }
                         else if ((Allctrls[0]).GetType().ToString() == "AdvancedEsign.Date")
                         {
-                            ((Date)Allctrls[0]).KeyDown += new KeyEventHandler(obj_KeyDown);
-                            ((Date)Allctrls[0]).TabStop = false;
+                            Allctrls[0].KeyDown += new KeyEventHandler(obj_KeyDown);
+                            Allctrls[0].TabStop = false;
                         }
                         else if ((Allctrls[0]).GetType().ToString() == "System.Windows.Forms.RadioButton")
                         {
@@ -247,30 +247,30 @@ namespace Esign
                 Allctrls = this.Controls.Find(str, true);
                 if (Allctrls[0].Name.Substring(0, 3).ToLower().Trim() == "btn")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
                 }
                 else if (Allctrls[0].Name.Substring(0, 3).ToLower().Trim() == "tab")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
 
                 }
                 else if ((Allctrls[0]).GetType().ToString() == "System.Windows.Forms.TextBox")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
 
                 }
                 else if ((Allctrls[0]).GetType().ToString() == "System.Windows.Forms.ComboBox")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
 
                 }
                 else if ((Allctrls[0]).GetType().ToString() == "System.Windows.Forms.MaskedTextBox")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
 
                 }
@@ -286,22 +286,22 @@ namespace Esign
                 }
                 else if ((Allctrls[0]).GetType().ToString() == "System.Windows.Forms.DateTimePicker")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
                 }
                 else if ((Allctrls[0]).GetType().ToString() == "System.Windows.Forms.CheckBox")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
                 }
                 else if ((Allctrls[0]).GetType().ToString() == "AdvancedEsign.Date")
                 {
-                    obj_KeyDown((Date)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
                 }
                 else if ((Allctrls[0]).GetType().ToString() == "System.Windows.Forms.RadioButton")
                 {
-                    obj_KeyDown((Control)Allctrls[0], new KeyEventArgs(Keys.Return));
+                    obj_KeyDown(Allctrls[0], new KeyEventArgs(Keys.Return));
                     return;
                 }
 
@@ -317,7 +317,7 @@ namespace Esign
             int i = 0, j = 0;
             if (msg.Msg == 256 || msg.Msg == 260)
             {
-                if (((object)keyData).ToString().Trim() == "Tab, Shift")
+                if (keyData.ToString().Trim() == "Tab, Shift")
                 {
                     i = 0;
                     foreach (string str in CtrlNames)
@@ -346,7 +346,7 @@ namespace Esign
                     }
                     return true;
                 }
-                if (((object)keyData).ToString().Trim() == "Tab")
+                if (keyData.ToString().Trim() == "Tab")
                 {
                     i = 0;
                     foreach (string str in CtrlNames)
@@ -368,13 +368,13 @@ namespace Esign
                     }
                     return true;
                 }
-                if (((object)keyData).ToString().Trim() == "Escape")
+                if (keyData.ToString().Trim() == "Escape")
                 {
                     Reset();
                     return true;
                 }
 
-                if (((object)keyData).ToString().Trim() == "PageUp")
+                if (keyData.ToString().Trim() == "PageUp")
                 {
                     if (dgvSearch.Rows.Count > 0)
                     {
@@ -393,7 +393,7 @@ namespace Esign
                     }
                     return true;
                 }
-                if (((object)keyData).ToString().Trim() == "Next")
+                if (keyData.ToString().Trim() == "Next")
                 {
                     if (dgvSearch.Rows.Count > 0)
                     {
@@ -536,25 +536,25 @@ namespace Esign
         {
             if ((ctrl).GetType().ToString() == "System.Windows.Forms.TextBox")
             {
-                ((TextBox)(object)ctrl).Focus();
-                ((TextBox)(object)ctrl).Select();
+                ((TextBox)ctrl).Focus();
+                ((TextBox)ctrl).Select();
             }
             else if ((ctrl).GetType().ToString() == "System.Windows.Forms.MaskedTextBox")
             {
 
-                ((MaskedTextBox)(object)ctrl).Focus();
-                ((MaskedTextBox)(object)ctrl).Select();
+                ((MaskedTextBox)ctrl).Focus();
+                ((MaskedTextBox)ctrl).Select();
             }
             else if ((ctrl).GetType().ToString() == "AdvancedEsign.Controls.SearchCombo")
             {
-                ((SearchCombo)(object)ctrl).TextBox1.Focus();
-                ((SearchCombo)(object)ctrl).TextBox1.Select();
+                ((SearchCombo)ctrl).TextBox1.Focus();
+                ((SearchCombo)ctrl).TextBox1.Select();
 
             }
             else if ((ctrl).GetType().ToString() == "AdvancedEsign.Controls.NumHLSCtrl")
             {
-                ((NumHLSCtrl)(object)ctrl).textBox1.Focus();
-                ((NumHLSCtrl)(object)ctrl).textBox1.Select();
+                ((NumHLSCtrl)ctrl).textBox1.Focus();
+                ((NumHLSCtrl)ctrl).textBox1.Select();
             }
             else
             {
@@ -1081,10 +1081,10 @@ namespace Esign
                         sigPlusNET1.KeyPadAddHotSpot(2, 1, 70, 95, 30, 30);
                         sigPlusNET1.KeyPadAddHotSpot(3, 1, 132, 95, 40, 30);
 
-                        Bitmap bitmap = (Bitmap)AdvancedEsign.Properties.Resources.EsignBox;
+                        Bitmap bitmap = AdvancedEsign.Properties.Resources.EsignBox;
 
-                        Bitmap bitmap3 = (Bitmap)AdvancedEsign.Properties.Resources.next_clear;
-                        Bitmap bitmap2 = (Bitmap)AdvancedEsign.Properties.Resources.HippaCheckBox;
+                        Bitmap bitmap3 = AdvancedEsign.Properties.Resources.next_clear;
+                        Bitmap bitmap2 = AdvancedEsign.Properties.Resources.HippaCheckBox;
                         PatientName = dtList.Rows[0]["PatientName"].ToString().Replace("'", "").ToUpper().Trim();
                         RxCount = "Total Rx : " + dtList.Rows.Count.ToString().Trim();
                         LCDmsg = RxCount;
@@ -1366,7 +1366,7 @@ namespace Esign
                     sigPlusNET1.ClearSigWindow(1);
                     sigPlusNET1.ClearTablet();
 
-                    Bitmap bitmap2 = (Bitmap)AdvancedEsign.Properties.Resources.ok112;
+                    Bitmap bitmap2 = AdvancedEsign.Properties.Resources.ok112;
                     sigPlusNET1.LCDSendGraphic(0, 3, 14, 67, bitmap2);
                     sigPlusNET1.SetLCDCaptureMode(2);
                     sigPlusNET1.ClearSigWindow(1);
@@ -1415,7 +1415,7 @@ namespace Esign
                     dtresult = DB.GetData("select PatientId from rx_rphinfo where PatientID ='" + Patientid.Trim().Replace("'", "''") + "'");
                     if (dtresult.Rows.Count == 0)
                     {
-                        Bitmap bitmap2 = (Bitmap)AdvancedEsign.Properties.Resources.HippaCheckBox;
+                        Bitmap bitmap2 = AdvancedEsign.Properties.Resources.HippaCheckBox;
                         sigPlusNET1.LCDSendGraphic(0, 2, 10, 64, bitmap2);
                     }
 
