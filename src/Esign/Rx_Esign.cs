@@ -1081,24 +1081,20 @@ namespace Esign
                         sigPlusNET1.KeyPadAddHotSpot(2, 1, 70, 95, 30, 30);
                         sigPlusNET1.KeyPadAddHotSpot(3, 1, 132, 95, 40, 30);
 
-                        Bitmap bitmap = AdvancedEsign.Properties.Resources.EsignBox;
-
-                        Bitmap bitmap3 = AdvancedEsign.Properties.Resources.next_clear;
-                        Bitmap bitmap2 = AdvancedEsign.Properties.Resources.HippaCheckBox;
                         PatientName = dtList.Rows[0]["PatientName"].ToString().Replace("'", "").ToUpper().Trim();
                         RxCount = "Total Rx : " + dtList.Rows.Count.ToString().Trim();
                         LCDmsg = RxCount;
-                        sigPlusNET1.LCDSendGraphic(1, 2, 0, 0, bitmap);
+                        sigPlusNET1.LCDSendGraphic(1, 2, 0, 0, AdvancedEsign.Properties.Resources.EsignBox);
 
                         var charlist = PatientName.ToUpper().Trim() + "\r\n" + LCDmsg;
                         sigPlusNET1.LCDWriteString(0, 2, 0, 2, new System.Drawing.Font("Times New Roman", 9, FontStyle.Bold), charlist);
                         sigPlusNET1.LCDWriteString(0, 2, 10, 35, new System.Drawing.Font("Times New Roman", 7, FontStyle.Regular), "Please Press Next to continue...");
-                        sigPlusNET1.LCDSendGraphic(0, 2, 70, 110, bitmap3);
+                        sigPlusNET1.LCDSendGraphic(0, 2, 70, 110, AdvancedEsign.Properties.Resources.next_clear);
                         dtresult = DB.GetData("select PatientId from rx_rphinfo where PatientID ='" + Patientid.Replace("'", "''") + "'");
                         if (dtresult.Rows.Count == 0)
                         {
                             sigPlusNET1.KeyPadAddHotSpot(0, 1, 11, 55, 15, 25);
-                            sigPlusNET1.LCDSendGraphic(0, 2, 10, 64, bitmap2);
+                            sigPlusNET1.LCDSendGraphic(0, 2, 10, 64, AdvancedEsign.Properties.Resources.HippaCheckBox);
                         }
                         sigPlusNET1.SetLCDCaptureMode(2);
                         btn__Save.Enabled = true;
@@ -1187,10 +1183,10 @@ namespace Esign
                 System.IO.Directory.CreateDirectory(Dir);
             }
             VerifoneFileName = ClsGeneral.GenerateUniqueStringId().Substring(0, 8);
-            Byte[] ba12 = Convert.FromBase64String(sigdata);
-            System.IO.FileStream oFileStream12 = System.IO.File.Create(Dir + "\\" + VerifoneFileName + ".jpg", ba12.Length);
-            oFileStream12.Write(ba12, 0, ba12.Length);
-            oFileStream12.Close();
+            Byte[] imageBytes = Convert.FromBase64String(sigdata);
+            System.IO.FileStream oFileStream = System.IO.File.Create(Dir + "\\" + VerifoneFileName + ".jpg", imageBytes.Length);
+            oFileStream.Write(imageBytes, 0, imageBytes.Length);
+            oFileStream.Close();
             picSigBox.ImageLocation = Dir + "\\" + VerifoneFileName + ".jpg"; 
         }
         #endregion
@@ -1366,8 +1362,7 @@ namespace Esign
                     sigPlusNET1.ClearSigWindow(1);
                     sigPlusNET1.ClearTablet();
 
-                    Bitmap bitmap2 = AdvancedEsign.Properties.Resources.ok112;
-                    sigPlusNET1.LCDSendGraphic(0, 3, 14, 67, bitmap2);
+                    sigPlusNET1.LCDSendGraphic(0, 3, 14, 67, AdvancedEsign.Properties.Resources.ok112);
                     sigPlusNET1.SetLCDCaptureMode(2);
                     sigPlusNET1.ClearSigWindow(1);
                 }
@@ -1415,8 +1410,7 @@ namespace Esign
                     dtresult = DB.GetData("select PatientId from rx_rphinfo where PatientID ='" + Patientid.Trim().Replace("'", "''") + "'");
                     if (dtresult.Rows.Count == 0)
                     {
-                        Bitmap bitmap2 = AdvancedEsign.Properties.Resources.HippaCheckBox;
-                        sigPlusNET1.LCDSendGraphic(0, 2, 10, 64, bitmap2);
+                        sigPlusNET1.LCDSendGraphic(0, 2, 10, 64, AdvancedEsign.Properties.Resources.HippaCheckBox);
                     }
 
                     sigPlusNET1.SetLCDCaptureMode(2);
