@@ -272,13 +272,11 @@ namespace AdvancedEsign
 
         private void ChangeControlonEnter()
         {
-            string NextCtrl;
             try
             {
                 foreach (String s in CtrlNames)
                 {
-                    NextCtrl = s;
-                    this.Allctrls = this.Controls.Find(NextCtrl, true);
+                    this.Allctrls = this.Controls.Find(s, true);
                     if (Allctrls[0].Name.Substring(0, 3).ToLower().Trim() == "btn")
                     {
                         continue;
@@ -558,11 +556,9 @@ namespace AdvancedEsign
             try
             {
                 int idx = 0, ctrlIdx = 0;
-                string NextCtrl;
                 foreach (string s in CtrlNames)
                 {
-                    NextCtrl = s;
-                    if (NextCtrl == CurrentCtrl)
+                    if (s == CurrentCtrl)
                     {
                         ctrlIdx = idx + 1;
                         if (CtrlNames.Length <= ctrlIdx) return;
@@ -578,7 +574,7 @@ namespace AdvancedEsign
                             {
                                 if (Allctrls.Length == 1)
                                 {
-                                    ClsGeneral.setctrlfocus(this.Controls.Find(NextCtrl, true)[0], Allctrls[0]);
+                                    ClsGeneral.setctrlfocus(this.Controls.Find(s, true)[0], Allctrls[0]);
                                     return;
                                 }
                             }

@@ -1120,7 +1120,6 @@ namespace Esign
                 crReportDocument.SetParameterValue("PharmacyName", GlobalVariables.PharmacyName);
                 crReportDocument.SetParameterValue("PharmacyInfo", GlobalVariables.PharmacyInfo);
                 objReportview.Rpt.ReportSource = crReportDocument;
-                System.Drawing.Printing.PrintDocument docToPrint = new System.Drawing.Printing.PrintDocument();
                 // The first print shows the print dialog and stores the chosen printer in
                 // PrinterName. Later prints in the same form session skip the dialog and reuse
                 // that printer with printDocument1's current copies and page range.
