@@ -42,7 +42,7 @@ namespace Esign
         #region All Variables
         public string Flag = "";
         DataTable DtPickedUp = new DataTable();
-        string fileExist = "";
+        string signFilePath = "";
         string PrinterName = "";
         #endregion
         
@@ -766,14 +766,14 @@ namespace Esign
                 // The image path is built as the barcoded Rx folder plus "EsignImage" plus the
                 // Sign value plus ".jpg". For example, a Sign of ABC123 resolves to that folder's
                 // EsignImage\ABC123.jpg.
-                fileExist = GlobalVariables.BarcodededRxPath + "\\EsignImage\\" + dgvPickedup.Rows[i].Cells["Sign"].Value.ToString() + ".jpg";
-                if (System.IO.File.Exists(fileExist))
+                signFilePath = GlobalVariables.BarcodededRxPath + "\\EsignImage\\" + dgvPickedup.Rows[i].Cells["Sign"].Value.ToString() + ".jpg";
+                if (System.IO.File.Exists(signFilePath))
                 {
                     try
                     {
                         // The bitmap is loaded once and kept in the shared AllImagesBitmap cache
                         // under its Sign key; later searches show the cached copy.
-                        img = (Bitmap)ClsGeneral.AllImagesBitmap[dgvPickedup.Rows[i].Cells["Sign"].Value.ToString()] ?? new Bitmap(fileExist);
+                        img = (Bitmap)ClsGeneral.AllImagesBitmap[dgvPickedup.Rows[i].Cells["Sign"].Value.ToString()] ?? new Bitmap(signFilePath);
                         ClsGeneral.AllImagesBitmap[dgvPickedup.Rows[i].Cells["Sign"].Value.ToString()] = img;
                         dgvPickedup.Rows[i].Cells["img"].Value = (Bitmap)ClsGeneral.AllImagesBitmap[dgvPickedup.Rows[i].Cells["Sign"].Value.ToString()];
                     }
